@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class CarSpawner1 : MonoBehaviour
+{
+	public GameObject[] car;
+	public Transform[] SpawnPoints;
+	private float spawntime = 3f;
+	
+	void Start()
+	{
+		// The first spawn comes after 3 seconds, then one every spawntime seconds.
+		InvokeRepeating("spawn", 3f, spawntime);
+	}
+	
+	void spawn()
+	{
+		// Integer Random.Range excludes the upper bound, so indices stay in range; empty arrays
+		// throw.
+		int indexPosition = Random.Range(0, car.Length);
+		int indexRot = Random.Range(0, SpawnPoints.Length);
+		GameObject.Instantiate(car[indexPosition], SpawnPoints[indexRot].position, SpawnPoints[indexRot].rotation);
+	}
+	
+	void Update()
+	{
+		
+	}
+	
+	void IncreaseSpeed()
+	{
+		
+	}
+}

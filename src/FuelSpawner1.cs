@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class FuelSpawner1 : MonoBehaviour
+{
+	public GameObject fuel;
+	public Transform[] SpawnPoints;
+	public float spawntime = 3f;
+	
+	void Start()
+	{
+		// spawntime is read once here, so later changes don't alter the schedule.
+		InvokeRepeating("spawn", spawntime, spawntime);
+	}
+	
+	void spawn()
+	{
+		int indexRot = Random.Range(0, SpawnPoints.Length);
+		GameObject.Instantiate(fuel, SpawnPoints[indexRot].position, SpawnPoints[indexRot].rotation);
+	}
+	
+	void Update()
+	{
+	}
+}
