@@ -109,11 +109,11 @@ static class Program
 		car.tag = "Player";
 		car.transform.position = new Vector3((left + right) / 2, -0.721f, -2);
 		car.AddComponent<Rigidbody2D>();
-		Box(car, 0.15f, 0.25f);
+		Box(car, 0.1f, 0.25f);
 		dynamic controller = second ? (MonoBehaviour)car.AddComponent<carController1>() : car.AddComponent<carController>();
 		controller.ui = ui;
 
-		GameObject rock = Prefab("Rock Car", "rock Obstacle", 0.15f, 0.25f);
+		GameObject rock = Prefab("Rock Car", "rock Obstacle", 0.1f, 0.25f);
 		rock.AddComponent<obstacleMove>();
 		GameObject can = Prefab("Gas Can", "GasCan", 0.08f, 0.1f);
 		can.AddComponent<GasCanMove>();
