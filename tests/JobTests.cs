@@ -250,31 +250,36 @@ public class JobTests
 	[Fact]
 	public void A_rock_on_the_car_removes_both_and_ends_the_game()
 	{
-		Scene("level1");
-		uiManager ui = Manager<uiManager>();
-		Thing("Player", 0, -0.721f).AddComponent<carController>().ui = ui;
-		Thing("rock Obstacle", 0, -0.7f);
-		Engine.Frame(0);
-		Assert.Null(Object.FindObjectOfType<carController>());
-		Assert.Empty(Tagged("rock Obstacle"));
-		Assert.Equal("GameOverScene", Application.loadedLevelName);
+		foreach (bool second in new[] { false, true }) {
+			Scene(second ? "level2" : "level1");
+			GameObject car = Thing("Player", 0, -0.721f);
+			dynamic controller = second ? (MonoBehaviour)car.AddComponent<carController1>() : car.AddComponent<carController>();
+			controller.ui = second ? (dynamic)Manager<uiManager1>() : Manager<uiManager>();
+			Thing("rock Obstacle", 0, -0.7f);
+			Engine.Frame(0);
+			Assert.Empty(Tagged("Player").Concat(Tagged("rock Obstacle")));
+			Assert.Equal("GameOverScene", Application.loadedLevelName);
+		}
 	}
 
 	[Fact]
 	public void Traffic_comes_at_a_spawn_point_after_3_s_then_every_3_s()
 	{
-		Scene("level1");
-		CarSpawner spawner = new GameObject("Car Spawner").AddComponent<CarSpawner>();
-		spawner.car = new[] { Prefab("rock Obstacle") };
-		spawner.SpawnPoints = Points();
-		Play(2.9f);
-		Assert.Empty(Tagged("rock Obstacle"));
-		Play(0.2f);
-		Assert.Contains(Tagged("rock Obstacle").Single().position.x, new[] { -0.3f, 0.3f });
-		Play(2.7f);
-		Assert.Single(Tagged("rock Obstacle"));
-		Play(0.3f);
-		Assert.Equal(2, Tagged("rock Obstacle").Length);
+		foreach (bool second in new[] { false, true }) {
+			Scene(second ? "level2" : "level1");
+			GameObject owner = new GameObject("Car Spawner");
+			dynamic spawner = second ? (MonoBehaviour)owner.AddComponent<CarSpawner1>() : owner.AddComponent<CarSpawner>();
+			spawner.car = new[] { Prefab("rock Obstacle") };
+			spawner.SpawnPoints = Points();
+			Play(2.9f);
+			Assert.Empty(Tagged("rock Obstacle"));
+			Play(0.2f);
+			Assert.Contains(Tagged("rock Obstacle").Single().position.x, new[] { -0.3f, 0.3f });
+			Play(2.7f);
+			Assert.Single(Tagged("rock Obstacle"));
+			Play(0.3f);
+			Assert.Equal(2, Tagged("rock Obstacle").Length);
+		}
 	}
 
 	[Fact]
@@ -296,15 +301,20 @@ public class JobTests
 	[Fact]
 	public void A_gas_can_comes_every_spawntime()
 	{
-		Scene("level1");
-		FuelSpawner spawner = new GameObject("Fuel Spawner").AddComponent<FuelSpawner>();
-		spawner.fuel = Prefab("GasCan");
-		spawner.SpawnPoints = Points();
-		spawner.spawntime = 2;
-		Play(2.1f);
-		Assert.Single(Tagged("GasCan"));
-		Play(2);
-		Assert.Equal(2, Tagged("GasCan").Length);
+		foreach (bool second in new[] { false, true }) {
+			Scene(second ? "level2" : "level1");
+			GameObject owner = new GameObject("Fuel Spawner");
+			dynamic spawner = second ? (MonoBehaviour)owner.AddComponent<FuelSpawner1>() : owner.AddComponent<FuelSpawner>();
+			spawner.fuel = Prefab("GasCan");
+			spawner.SpawnPoints = Points();
+			spawner.spawntime = 2f;
+			Play(1.9f);
+			Assert.Empty(Tagged("GasCan"));
+			Play(0.2f);
+			Assert.Single(Tagged("GasCan"));
+			Play(2);
+			Assert.Equal(2, Tagged("GasCan").Length);
+		}
 	}
 
 	[Fact]
