@@ -16,9 +16,9 @@ public class CarSpawner : MonoBehaviour
 	{
 		// Integer Random.Range excludes the upper bound, so indices stay in range; empty arrays
 		// throw.
-		int indexPosition = Random.Range(0, car.Length);
-		int indexRot = Random.Range(0, SpawnPoints.Length);
-		GameObject.Instantiate(car[indexPosition], SpawnPoints[indexRot].position, SpawnPoints[indexRot].rotation);
+		int indexCar = Random.Range(0, car.Length);
+		int indexPosition = Random.Range(0, SpawnPoints.Length);
+		GameObject.Instantiate(car[indexCar], SpawnPoints[indexPosition].position, SpawnPoints[indexPosition].rotation);
 	}
 	
 	void Update()

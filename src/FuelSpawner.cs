@@ -14,8 +14,8 @@ public class FuelSpawner : MonoBehaviour
 	
 	void spawn()
 	{
-		int indexRot = Random.Range(0, SpawnPoints.Length);
-		GameObject.Instantiate(fuel, SpawnPoints[indexRot].position, SpawnPoints[indexRot].rotation);
+		int indexPosition = Random.Range(0, SpawnPoints.Length);
+		GameObject.Instantiate(fuel, SpawnPoints[indexPosition].position, SpawnPoints[indexPosition].rotation);
 	}
 	
 	void Update()
