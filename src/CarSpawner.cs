@@ -8,8 +8,8 @@ public class CarSpawner : MonoBehaviour
 	
 	void Start()
 	{
-		// The first spawn comes after 3 seconds, then one every spawntime seconds.
-		InvokeRepeating("spawn", 3f, spawntime);
+		// The first spawn comes after spawntime seconds, then one every spawntime seconds.
+		InvokeRepeating("spawn", spawntime, spawntime);
 	}
 	
 	void spawn()
