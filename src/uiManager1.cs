@@ -18,7 +18,7 @@ public class uiManager1 : MonoBehaviour {
 	public Slider slider;
 	public AudioSource AS;
 	public GameObject Ps;
-	private bool Sou;
+	private bool soundPlaying;
 	
 	
 	
@@ -194,14 +194,14 @@ public class uiManager1 : MonoBehaviour {
 	}
 	
 	public void Sound() {
-		Sou = AS.isPlaying;
-		Debug.Log (Sou);
+		soundPlaying = AS.isPlaying;
+		Debug.Log (soundPlaying);
 		// Toggles mute only while playing; when paused or stopped the mute state is left alone.
-		if(Sou == true && AS.mute == false)
+		if(soundPlaying == true && AS.mute == false)
 		{
 			AS.mute = true;
 		}
-		else if(Sou == true && AS.mute == true)
+		else if(soundPlaying == true && AS.mute == true)
 		{
 			AS.mute = false;
 		}
